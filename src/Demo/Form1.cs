@@ -528,7 +528,9 @@ namespace Demo
                     if (bitRegionResult == null)
                     {
                         bitRegionResult = new Bitmap(bitSource.Width, bitSource.Height, bitSource.PixelFormat);
-                        bitRegionResult.SetResolution(bitSource.HorizontalResolution, bitSource.VerticalResolution);
+                        // libgdiplus gives a new bitmap 0 dpi, which SetResolution refuses.
+                        if (bitSource.HorizontalResolution > 0)
+                            bitRegionResult.SetResolution(bitSource.HorizontalResolution, bitSource.VerticalResolution);
                     }
 
                     bitSource = bitmapResultArray[currentIndex];
@@ -574,7 +576,9 @@ namespace Demo
                 bitSource = bitmapResultArray[currentIndex];
                 bitSoureData = getBitmapData(bitSource);
                 bitResult = new Bitmap(bitSource.Width, bitSource.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-                bitResult.SetResolution(bitSource.HorizontalResolution, bitSource.VerticalResolution);
+                // libgdiplus gives a new bitmap 0 dpi, which SetResolution refuses.
+                if (bitSource.HorizontalResolution > 0)
+                    bitResult.SetResolution(bitSource.HorizontalResolution, bitSource.VerticalResolution);
                 bitResutlData = getBitmapData(bitResult);
                 ActivePhoto.AutoColorBalance((int)numRed1.Value,
                     (int)numGreen1.Value,
@@ -610,7 +614,7 @@ namespace Demo
             // the same name by default.
             reloadPicture("111.jpg");
 
-            selectBackgroup(Environment.CurrentDirectory + "\\背景颜色\\p_red.jpg");
+            selectBackgroup(Path.Combine(Environment.CurrentDirectory, "背景颜色", "p_red.jpg"));
             dialog.RestoreDirectory = true;
               dialog.InitialDirectory = Application.StartupPath;
             dialog.Filter = "JPG图像文件(*.jpg)|*.jpg";
@@ -651,7 +655,9 @@ namespace Demo
             // non-zero.
             this.reloadStatus(mode);
             Bitmap result = new Bitmap(bitmap.Width, bitmap.Height, bitmap.PixelFormat);
-            result.SetResolution(bitmap.HorizontalResolution, bitmap.VerticalResolution);
+            // libgdiplus gives a new bitmap 0 dpi, which SetResolution refuses.
+            if (bitmap.HorizontalResolution > 0)
+                result.SetResolution(bitmap.HorizontalResolution, bitmap.VerticalResolution);
             //使用Graphics的DrawImage来绘制图像 
             using (Graphics g = Graphics.FromImage(result))
             {
@@ -1225,7 +1231,9 @@ namespace Demo
                 BitmapData bitSoureData = getBitmapData(bitSource);
 
                 bitTemp = new Bitmap(bitSource.Width, bitSource.Height, bitSource.PixelFormat);
-                bitTemp.SetResolution(bitSource.HorizontalResolution, bitSource.VerticalResolution);
+                // libgdiplus gives a new bitmap 0 dpi, which SetResolution refuses.
+                if (bitSource.HorizontalResolution > 0)
+                    bitTemp.SetResolution(bitSource.HorizontalResolution, bitSource.VerticalResolution);
                 BitmapData bitTempData = getBitmapData(bitTemp);
 
                 trimap = new Bitmap(bitSource.Width, bitSource.Height, bitSource.PixelFormat);

@@ -1,3 +1,6 @@
+using System;
+using System.Windows.Forms;
+
 namespace Demo
 {
     /// <summary>
@@ -11,5 +14,19 @@ namespace Demo
         DrawBackgroud = 3,
         DrawBorderAuto = 4,
         None = 5
+    }
+
+    static class Program
+    {
+        /// <summary>
+        /// 应用程序的主入口点。
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new Form1());
+        }
     }
 }

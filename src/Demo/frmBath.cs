@@ -823,7 +823,7 @@ namespace Demo
         {
             // This path is relative to the current working directory, so the default background
             // loads only when the program starts from a folder that contains 背景颜色.
-            selectBackgroup(@"背景颜色\蓝色.jpg");
+            selectBackgroup(Path.Combine("背景颜色", "蓝色.jpg"));
         }
 
         private void button1_Click(object sender, EventArgs e)
