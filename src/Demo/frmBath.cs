@@ -559,8 +559,12 @@ namespace Demo
             //检查文件夹存在
             string _originalPath = txtOriginalPath.Text;
 
-            // The output and fail folders are created before the source folder is checked, so they
-            // can exist even when the run stops with an error.
+            if (!Directory.Exists(_originalPath))
+            {
+                MessageBox.Show("原图目录不存在", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+
             if (!Directory.Exists(_resultPath))
             {
                 Directory.CreateDirectory(_resultPath);
@@ -569,12 +573,6 @@ namespace Demo
             if (!Directory.Exists(_failPath))
             {
                 Directory.CreateDirectory(_failPath);
-            }
-
-            if (!Directory.Exists(_originalPath))
-            {
-                MessageBox.Show("原图目录不存在", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return;
             }
 
             int countAll = 0;
