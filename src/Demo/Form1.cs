@@ -248,7 +248,9 @@ namespace Demo
             }
             if (dialog.ShowDialog() == DialogResult.OK)
             {
-                txtFile.Text = filename = Path.GetFileName(dialog.FileName);
+                filename = Path.GetFileName(dialog.FileName);
+                // The full path, so that 重置 can reload the photo from the text box.
+                txtFile.Text = dialog.FileName;
                 // Keeps the base name without its extension. The effect-image export builds its
                 // default file name from it.
                 filename = filename.Substring(0, filename.LastIndexOf("."));
