@@ -928,7 +928,7 @@ namespace Demo
         {
 
             OpenFileDialog dialog = new OpenFileDialog();
-            dialog.InitialDirectory = Environment.CurrentDirectory + "\\背景颜色"; //注意这里写路径时要用c:\\而不是c:\
+            dialog.InitialDirectory = Path.Combine(Environment.CurrentDirectory, "背景颜色");
             dialog.Filter = "jpg文件(*.jpg)|*.jpg"; //设置要选择的文件的类型
             dialog.RestoreDirectory = true;
             if (dialog.ShowDialog() == DialogResult.OK)
