@@ -173,13 +173,13 @@ namespace SJ.ActivePhoto.DotNet
             {
                 int b = s[0], g = s[1], r = s[2];
                 bool isSkin = r > 95 && g > 40 && b > 20 && r - g > 15 && r > b;
-                foreach (long[] sum in isSkin ? new[] { skin, all } : new[] { all })
+                for (int c = 0; c < 3; c++)
                 {
-                    sum[0] += b;
-                    sum[1] += g;
-                    sum[2] += r;
-                    sum[3]++;
+                    all[c] += s[c];
+                    skin[c] += isSkin ? s[c] : 0;
                 }
+                all[3]++;
+                skin[3] += isSkin ? 1 : 0;
             });
             long[] mean = skin[3] > 0 ? skin : all;
             long count = Math.Max(mean[3], 1);
