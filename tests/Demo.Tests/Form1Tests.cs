@@ -66,9 +66,7 @@ namespace Demo.Tests
         {
             using (Form1 form = StartWithPhoto())
             {
-                ScrollBar slider = Get<ScrollBar>(form, "srbDbd");
-                slider.Value = 100;
-                Raise(slider, "OnMouseCaptureChanged", System.EventArgs.Empty);
+                Slide(form, "srbDbd", 100);
                 Assert.Equal(1, History(form));
                 Assert.True(Shown(form).GetPixel(60, 130).R < 5);
                 Assert.Equal(255, Shown(form).GetPixel(5, 5).R);
@@ -80,9 +78,7 @@ namespace Demo.Tests
         {
             using (Form1 form = StartWithPhoto())
             {
-                ScrollBar slider = Get<ScrollBar>(form, "srbSaturability");
-                slider.Value = 90;
-                Raise(slider, "OnMouseCaptureChanged", System.EventArgs.Empty);
+                Slide(form, "srbSaturability", 90);
                 Assert.Equal(1, History(form));
                 Color head = Shown(form).GetPixel(60, 50);
                 Assert.True(head.R - head.B > Skin.R - Skin.B + 15);
@@ -94,9 +90,7 @@ namespace Demo.Tests
         {
             using (Form1 form = StartWithPhoto())
             {
-                ScrollBar slider = Get<ScrollBar>(form, "srbBlue");
-                slider.Value = 90;
-                Raise(slider, "OnMouseCaptureChanged", System.EventArgs.Empty);
+                Slide(form, "srbBlue", 90);
                 Assert.Equal(1, History(form));
                 Near(Color.FromArgb(Shirt.R, Shirt.G, Shirt.B + 30), Shown(form).GetPixel(60, 130));
             }
@@ -107,9 +101,7 @@ namespace Demo.Tests
         {
             using (Form1 form = StartWithPhoto())
             {
-                ScrollBar slider = Get<ScrollBar>(form, "srbBrightness");
-                slider.Value = 60;
-                Raise(slider, "OnMouseCaptureChanged", System.EventArgs.Empty);
+                Slide(form, "srbBrightness", 60);
                 Assert.Equal(1, History(form));
                 Near(Color.FromArgb(Shirt.R + 20, Shirt.G + 20, Shirt.B + 20), Shown(form).GetPixel(60, 130));
             }
@@ -148,12 +140,8 @@ namespace Demo.Tests
                 Assert.Equal(0, region.GetPixel(60, 50).R);
                 Near(Color.FromArgb(255 - Backdrop.R, 255 - Backdrop.G, 255 - Backdrop.B), Shown(form).GetPixel(5, 5));
 
-                ScrollBar brightness = Get<ScrollBar>(form, "srbBrightness");
-                brightness.Value = -50;
-                Raise(brightness, "OnMouseCaptureChanged", System.EventArgs.Empty);
-                ScrollBar red = Get<ScrollBar>(form, "srbRed");
-                red.Value = -40;
-                Raise(red, "OnMouseCaptureChanged", System.EventArgs.Empty);
+                Slide(form, "srbBrightness", -50);
+                Slide(form, "srbRed", -40);
                 Assert.Equal(2, History(form));
                 Near(Color.FromArgb(Backdrop.R - 50, Backdrop.G - 50, Backdrop.B - 50), Get<Bitmap[]>(form, "bitmapResultArray")[1].GetPixel(5, 5));
                 Near(Color.FromArgb(Backdrop.R - 40, Backdrop.G, Backdrop.B), Shown(form).GetPixel(5, 5));

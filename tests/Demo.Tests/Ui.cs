@@ -45,6 +45,16 @@ namespace Demo.Tests
             Mouse(control, "Up", button, x2, y2);
         }
 
+        /// <summary>
+        /// Moves a slider to value and releases it, as a drag does.
+        /// </summary>
+        public static void Slide(Form1 form, string slider, int value)
+        {
+            ScrollBar bar = Get<ScrollBar>(form, slider);
+            bar.Value = value;
+            Raise(bar, "OnMouseCaptureChanged", EventArgs.Empty);
+        }
+
         public static Form1 Start()
         {
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
