@@ -525,9 +525,9 @@ namespace Demo
                 }
                 else
                 {
-                    // The overlay preview bitmap is created once, on the first plain click, with
-                    // the source's size and resolution. Later selections draw into it again.
-                    if (bitRegionResult == null)
+                    // The overlay preview bitmap is created on the first plain click, and again when
+                    // a photo of another size is open, with the source's size and resolution.
+                    if (bitRegionResult == null || bitRegionResult.Size != bitSource.Size)
                     {
                         bitRegionResult = new Bitmap(bitSource.Width, bitSource.Height, bitSource.PixelFormat);
                         // libgdiplus gives a new bitmap 0 dpi, which SetResolution refuses.

@@ -131,10 +131,19 @@ namespace Demo.Tests
         [Fact]
         public void WandSelectsTheBackdropAndTheSlidersChangeOnlyTheSelection()
         {
-            using (Form1 form = StartWithPhoto())
+            using (Form1 form = Start())
             {
-                Get<CheckBox>(form, "chk").Checked = true;
+                // A first wand click on the 358×441 placeholder, then one on the smaller photo.
+                CheckBox wand = Get<CheckBox>(form, "chk");
+                wand.Checked = true;
                 Mouse(Get<PictureBox>(form, "picShow"), "Click", MouseButtons.Left, 5, 5);
+                wand.Checked = false;
+                Get<TextBox>(form, "txtFile").Text = Photo(Folder(), "photo.jpg");
+                Get<Button>(form, "btnReloadPicture").PerformClick();
+                wand.Checked = true;
+                Mouse(Get<PictureBox>(form, "picShow"), "Click", MouseButtons.Left, 5, 5);
+                Assert.Equal(new Size(120, 150), Shown(form).Size);
+                Near(Skin, Shown(form).GetPixel(60, 50));
                 Bitmap region = Get<Bitmap>(form, "bitmapRegion");
                 Assert.Equal(255, region.GetPixel(110, 140).R);
                 Assert.Equal(0, region.GetPixel(60, 50).R);
