@@ -165,6 +165,8 @@ namespace SJ.ActivePhoto.DotNet
 
         /// <summary>
         /// The mean red, green and blue of the skin-tone pixels, or of all pixels when none is.
+        /// A skin pixel is reddish and bright enough, and its chroma lies in the usual YCbCr skin
+        /// box, which leaves out red, blue, white and grey backdrops.
         /// </summary>
         public static unsafe void GetParameter(IntPtr source, int width, int height, ref int red, ref int green, ref int blue)
         {
@@ -172,7 +174,8 @@ namespace SJ.ActivePhoto.DotNet
             ForEachPixel(source, source, width, height, (s, d, o, i) =>
             {
                 int b = s[0], g = s[1], r = s[2];
-                bool isSkin = r > 95 && g > 40 && b > 20 && r - g > 15 && r > b;
+                double cb = 128 - 0.168736 * r - 0.331264 * g + 0.5 * b, cr = 128 + 0.5 * r - 0.418688 * g - 0.081312 * b;
+                bool isSkin = r > 95 && g > 40 && b > 20 && r - g > 15 && r > b && cb >= 77 && cb <= 127 && cr >= 133 && cr <= 173;
                 for (int c = 0; c < 3; c++)
                 {
                     all[c] += s[c];

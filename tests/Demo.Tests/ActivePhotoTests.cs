@@ -108,6 +108,11 @@ namespace Demo.Tests
             ActivePhoto.GetParameter(Pin(image), 2, 1, ref r, ref g, ref b);
             Assert.Equal(new[] { 120, 150, 200 }, new[] { b, g, r });
 
+            // A saturated red backdrop is not skin.
+            Set(image, 2, 0, 0, 50, 50, 200);
+            ActivePhoto.GetParameter(Pin(image), 2, 1, ref r, ref g, ref b);
+            Assert.Equal(new[] { 120, 150, 200 }, new[] { b, g, r });
+
             Set(image, 2, 0, 0, 0, 0, 200);
             Set(image, 2, 1, 0, 0, 0, 100);
             ActivePhoto.AutoColorBalance(100, 80, 60, Pin(image), Pin(image), 2, 1);
