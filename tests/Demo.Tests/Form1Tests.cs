@@ -138,8 +138,7 @@ namespace Demo.Tests
                 wand.Checked = true;
                 Mouse(Get<PictureBox>(form, "picShow"), "Click", MouseButtons.Left, 5, 5);
                 wand.Checked = false;
-                Get<TextBox>(form, "txtFile").Text = Photo(Folder(), "photo.jpg");
-                Get<Button>(form, "btnReloadPicture").PerformClick();
+                Open(form);
                 wand.Checked = true;
                 Mouse(Get<PictureBox>(form, "picShow"), "Click", MouseButtons.Left, 5, 5);
                 Assert.Equal(new Size(120, 150), Shown(form).Size);

@@ -63,15 +63,20 @@ namespace Demo.Tests
             return form;
         }
 
-        /// <summary>
-        /// Starts the main window and opens a photo through 重置 with the name typed in.
-        /// </summary>
         public static Form1 StartWithPhoto()
         {
             Form1 form = Start();
+            Open(form);
+            return form;
+        }
+
+        /// <summary>
+        /// Opens photo.jpg through 重置 with the name typed in.
+        /// </summary>
+        public static void Open(Form1 form)
+        {
             Get<TextBox>(form, "txtFile").Text = Photo(Folder(), "photo.jpg");
             Get<Button>(form, "btnReloadPicture").PerformClick();
-            return form;
         }
 
         public static string Folder()
