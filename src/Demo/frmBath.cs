@@ -613,10 +613,13 @@ namespace Demo
                     {
                         //蒙层
                         System.Drawing.Bitmap bitTrimap = new Bitmap(bit1.Width, bit1.Height, bit1.PixelFormat);
-                        bitTrimap.SetResolution(bit1.HorizontalResolution, bit1.VerticalResolution);
+                        // libgdiplus reads a JPEG without a resolution as 0 dpi, which SetResolution refuses.
+                        if (bit1.HorizontalResolution > 0)
+                            bitTrimap.SetResolution(bit1.HorizontalResolution, bit1.VerticalResolution);
                         System.Drawing.Imaging.BitmapData bitDataTriamp = getBitmapData(bitTrimap);
                         System.Drawing.Bitmap bitStart = new Bitmap(bit1.Width, bit1.Height, bit1.PixelFormat);
-                        bitStart.SetResolution(bit1.HorizontalResolution, bit1.VerticalResolution);
+                        if (bit1.HorizontalResolution > 0)
+                            bitStart.SetResolution(bit1.HorizontalResolution, bit1.VerticalResolution);
                         System.Drawing.Imaging.BitmapData bitDataStart = getBitmapData(bitStart);
                         System.Drawing.Bitmap bitBlack = new Bitmap(bit1.Width, bit1.Height, bit1.PixelFormat);
                         System.Drawing.Graphics g = Graphics.FromImage(bitBlack);
@@ -627,7 +630,8 @@ namespace Demo
                         // the photo's size and pixel format so the buffer layouts match.
                         ActivePhoto.BuildTrimapPhoto(bitData1.Scan0, bitDataTriamp.Scan0, bitDataStart.Scan0, System.IntPtr.Zero, System.IntPtr.Zero, bitTrimap.Width, bitTrimap.Height);
                         System.Drawing.Bitmap bmpB = new Bitmap(bit1.Width, bit1.Height, bit1.PixelFormat);
-                        bmpB.SetResolution(bit1.HorizontalResolution, bit1.VerticalResolution);
+                        if (bit1.HorizontalResolution > 0)
+                            bmpB.SetResolution(bit1.HorizontalResolution, bit1.VerticalResolution);
                         using (System.Drawing.Graphics gB = Graphics.FromImage(bmpB))
                         {
                             // The chosen background is stretched to exactly the photo's size.

@@ -21,6 +21,16 @@ namespace Demo.Tests
         {
             string folder = Folder();
             Photo(folder, "photo.jpg");
+            // The same photo again, saved without a resolution: libgdiplus reads it as 0 dpi.
+            using (Bitmap photo = new Bitmap(Path.Combine(folder, "photo.jpg")))
+            using (Bitmap copy = new Bitmap(photo.Width, photo.Height))
+            {
+                using (Graphics g = Graphics.FromImage(copy))
+                    g.DrawImage(photo, 0, 0, photo.Width, photo.Height);
+                copy.Save(Path.Combine(folder, "nodpi.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+            }
+            using (Bitmap nodpi = new Bitmap(Path.Combine(folder, "nodpi.jpg")))
+                Assert.Equal(0, nodpi.HorizontalResolution);
             File.WriteAllText(Path.Combine(folder, "bad.jpg"), "not a photo");
             using (Form1 form = Start())
             using (frmBath batch = Open(form))
@@ -32,8 +42,8 @@ namespace Demo.Tests
                 Get<CheckBox>(batch, "chkColor").Checked = true;
                 Get<Button>(batch, "btnBathHandle").PerformClick();
 
-                Assert.Equal("2", Get<Label>(batch, "lblCountAll").Text);
-                Assert.Equal("1", Get<Label>(batch, "lblCountSuccess").Text);
+                Assert.Equal("3", Get<Label>(batch, "lblCountAll").Text);
+                Assert.Equal("2", Get<Label>(batch, "lblCountSuccess").Text);
                 Assert.Equal("1", Get<Label>(batch, "lblCountFail").Text);
                 Assert.True(File.Exists(Path.Combine(folder, "fail", "bad_效果图.jpg")));
                 using (Bitmap result = new Bitmap(Path.Combine(folder, "result", "photo_效果图.jpg")))
@@ -41,6 +51,8 @@ namespace Demo.Tests
                     Near(Color.FromArgb(67, 142, 219), result.GetPixel(5, 5));
                     Near(Color.FromArgb(197, 157, 141), result.GetPixel(60, 52), 12);
                 }
+                using (Bitmap result = new Bitmap(Path.Combine(folder, "result", "nodpi_效果图.jpg")))
+                    Near(Color.FromArgb(67, 142, 219), result.GetPixel(5, 5));
             }
         }
 
