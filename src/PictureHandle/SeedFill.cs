@@ -50,6 +50,8 @@ namespace PictureHandle
                 return;
             }
 
+            // The seed is recoloured first, so a region of one pixel is filled too.
+            _bitmapTemp.SetPixel(seedPoint.X, seedPoint.Y, fillColor);
             _bitmapdata = _bitmapTemp.LockBits(new Rectangle(0, 0, _bitmapTemp.Width, _bitmapTemp.Height), ImageLockMode.ReadWrite, _bitmapTemp.PixelFormat);
             _scan0 = _bitmapdata.Scan0;
             // Stride can be negative for bottom-up bitmaps; the absolute value is used as the row
@@ -62,10 +64,11 @@ namespace PictureHandle
             int maxBorderY = _bitmapTemp.Height - 1;
 
 
+            // Bytes per pixel: 3 for 24-bit formats, 4 for 32-bit ones.
+            int bytesPerPixel = Image.GetPixelFormatSize(_bitmapTemp.PixelFormat) / 8;
+
             // The initial capacity is only a hint; the queue grows if more points are added.
             Queue list = new Queue(_bitmapdata.Stride * _bitmapdata.Height * 3);
-            // The seed itself is not recoloured here; only a neighbour that matches turns it to
-            // the fill colour.
             list.Enqueue(seedPoint);
 
             while (list.Count > 0)
@@ -76,9 +79,7 @@ namespace PictureHandle
                     int x = t.X + _fill_direction[i].X, y = t.Y + _fill_direction[i].Y;
                     if (x >= minBorderX && x <= maxBorderX && y >= minBorderY && y <= maxBorderY)
                     {
-                        // Three bytes per pixel are assumed, so the offset is only correct for
-                        // 24-bit formats.
-                        int pixeloffset = y * _stride + x * 3;
+                        int pixeloffset = y * _stride + x * bytesPerPixel;
 
                         byte* addronpicture = (byte*)(void*)((IntPtr)_scan0 + pixeloffset);
 
