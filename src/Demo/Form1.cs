@@ -1001,10 +1001,6 @@ namespace Demo
 
             BitmapData bitBackgroundData = getBitmapData(bitBackgroup);
             BitmapData bitForwardGroundData = getBitmapData(this.bitActiveFowordGroud);
-            bitSource.Save("bitSource.bmp");
-            trimap.Save("bitTrimap.bmp");
-            bitBackgroup.Save("backgroup.bmp");
-            bitmapResult.Save("bit.bmp");
             try
             {
                 // Composites source over background according to the trimap into bitmapResult.
@@ -1015,13 +1011,21 @@ namespace Demo
             catch (Exception)
             {
                 MessageBox.Show("背景替换失败", "消息", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
             }
-
-            bitSource.UnlockBits(bitmapData);
-            bitBackgroup.UnlockBits(bitBackgroundData);
-            bitmapResult.UnlockBits(bitmapResultData);
-            trimap.UnlockBits(trimapData);
-            bitActiveFowordGroud.UnlockBits(bitForwardGroundData);
+            finally
+            {
+                bitSource.UnlockBits(bitmapData);
+                bitBackgroup.UnlockBits(bitBackgroundData);
+                bitmapResult.UnlockBits(bitmapResultData);
+                trimap.UnlockBits(trimapData);
+                bitActiveFowordGroud.UnlockBits(bitForwardGroundData);
+            }
+            // Saved only once unlocked, as GDI+ will not encode a bitmap whose bits are locked.
+            bitSource.Save("bitSource.bmp");
+            trimap.Save("bitTrimap.bmp");
+            bitBackgroup.Save("backgroup.bmp");
+            bitmapResult.Save("bit.bmp");
             stopWatch.Stop();
             picShow.Image = bitmapResult;
             currentIndex += 1;
@@ -1253,11 +1257,6 @@ namespace Demo
                 BitmapData activeBackwordData = getBitmapData(bitActiveBackGroud);
 
 
-                bitSource.Save("source.bmp", System.Drawing.Imaging.ImageFormat.Bmp);
-                bitTemp.Save("temp.bmp", System.Drawing.Imaging.ImageFormat.Bmp);
-                trimap.Save("trimap.bmp", System.Drawing.Imaging.ImageFormat.Bmp);
-                bitActiveFowordGroud.Save("forward.bmp", System.Drawing.Imaging.ImageFormat.Bmp);
-                bitActiveBackGroud.Save("backword.bmp", System.Drawing.Imaging.ImageFormat.Bmp);
                 #region mypen
 
                 drawPen = new Pen(new SolidBrush(Color.FromArgb(255, 255, 255)), 5);
@@ -1291,6 +1290,12 @@ namespace Demo
                     bitActiveFowordGroud.UnlockBits(activeFowordData);
                     bitActiveBackGroud.UnlockBits(activeBackwordData);
                 }
+                // Saved only once unlocked, as GDI+ will not encode a bitmap whose bits are locked.
+                bitSource.Save("source.bmp", System.Drawing.Imaging.ImageFormat.Bmp);
+                bitTemp.Save("temp.bmp", System.Drawing.Imaging.ImageFormat.Bmp);
+                trimap.Save("trimap.bmp", System.Drawing.Imaging.ImageFormat.Bmp);
+                bitActiveFowordGroud.Save("forward.bmp", System.Drawing.Imaging.ImageFormat.Bmp);
+                bitActiveBackGroud.Save("backword.bmp", System.Drawing.Imaging.ImageFormat.Bmp);
                 stopWatch.Stop();
                 picShow.Image = bitTemp;
                 lblTime.Text = stopWatch.ElapsedMilliseconds.ToString() + "毫秒";
