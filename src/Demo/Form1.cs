@@ -89,9 +89,23 @@ namespace Demo
         public Form1()
         {
             InitializeComponent();
-            // Has room for 1000 history states. Every operation advances currentIndex by one, and
-            // undo moves it back.
+            // Has room for 1000 history states. Every operation advances currentIndex by one (see
+            // nextIndex), and undo moves it back.
             bitmapResultArray = new Bitmap[1000];
+        }
+
+        /// <summary>
+        /// Returns the slot for a new history entry. When the history is full, the oldest edit
+        /// (slot 1) is dropped, so slot 0 keeps the loaded photo and undo stops there as before.
+        /// </summary>
+        private int nextIndex()
+        {
+            if (currentIndex + 1 == bitmapResultArray.Length)
+            {
+                Array.Copy(bitmapResultArray, 2, bitmapResultArray, 1, bitmapResultArray.Length - 2);
+                currentIndex -= 1;
+            }
+            return currentIndex + 1;
         }
 
         /// <summary>
@@ -230,7 +244,7 @@ namespace Demo
 
             // The new state goes into the slot after the current one. Any later states are
             // overwritten, so redo is lost.
-            currentIndex += 1;
+            currentIndex = nextIndex();
             bitmapResultArray[currentIndex] = bitmapResult;
             picShow.Image = bitmapResult;
             lblTime.Text = stopWatch.ElapsedMilliseconds.ToString() + "毫秒";
@@ -314,7 +328,7 @@ namespace Demo
             stopWatch.Stop();
 
             picShow.Image = bitmapResult;
-            currentIndex += 1;
+            currentIndex = nextIndex();
             bitmapResultArray[currentIndex] = bitmapResult;
             lblTime.Text = stopWatch.ElapsedMilliseconds.ToString() + "毫秒";
         }
@@ -342,7 +356,7 @@ namespace Demo
                     bitmapResult.Height);
                 bitmapResult.UnlockBits(bitmapResultData);
                 bitmapRegion.UnlockBits(bitmapRegionData);
-                currentIndex += 1;
+                currentIndex = nextIndex();
                 bitmapResultArray[currentIndex] = bitmapResult;
                 picShow.Image = bitmapResult;
             }
@@ -356,7 +370,7 @@ namespace Demo
             bitmapResult.Width,
             bitmapResult.Height);
                 bitmapResult.UnlockBits(bitmapResultData);
-                currentIndex += 1;
+                currentIndex = nextIndex();
                 bitmapResultArray[currentIndex] = bitmapResult;
                 picShow.Image = bitmapResult;
 
@@ -386,7 +400,7 @@ namespace Demo
             stopWatch.Stop();
 
             picShow.Image = bitmapResult;
-            currentIndex += 1;
+            currentIndex = nextIndex();
             bitmapResultArray[currentIndex] = bitmapResult;
             lblTime.Text = stopWatch.ElapsedMilliseconds.ToString() + "毫秒";
         }
@@ -411,7 +425,7 @@ namespace Demo
             bitmapResult.UnlockBits(bitmapResultData);
             bitSource.UnlockBits(bitmapData);
             bitSource = bitmapResult;
-            currentIndex += 1;
+            currentIndex = nextIndex();
             bitmapResultArray[currentIndex] = bitmapResult;
             picShow.Image = bitmapResult;
             stopWatch.Stop();
@@ -592,7 +606,7 @@ namespace Demo
                 bitResult.UnlockBits(bitResutlData);
                 bitSource.UnlockBits(bitSoureData);
 
-                currentIndex += 1;
+                currentIndex = nextIndex();
                 bitmapResultArray[currentIndex] = bitResult;
                 bitSource = bitResult;
 
@@ -751,7 +765,7 @@ namespace Demo
             // on top of each other.
             Bitmap bitmap = pictureAdjust(bitSource, 5);
             picShow.Image = bitmap;
-            currentIndex += 1;
+            currentIndex = nextIndex();
             bitmapResultArray[currentIndex] = bitmap;
 
             stopWatch.Stop();
@@ -855,7 +869,7 @@ namespace Demo
                         bitResult.UnlockBits(bitResultData);
                         bitmapRegion.UnlockBits(bitmapRegionData);
 
-                        currentIndex += 1;
+                        currentIndex = nextIndex();
                         bitmapResultArray[currentIndex] = bitResult;
                         picShow.Image = bitResult;
                     }
@@ -864,7 +878,7 @@ namespace Demo
                 {
                     Bitmap bitmap = pictureAdjust(bitSource, 4);
                     picShow.Image = bitmap;
-                    currentIndex += 1;
+                    currentIndex = nextIndex();
                     bitmapResultArray[currentIndex] = bitmap;
                 }
                 stopWatch.Stop();
@@ -916,7 +930,7 @@ namespace Demo
                 stopWatch.Start();
                 Bitmap bitmap = pictureAdjust(bitSource, 2);
                 picShow.Image = bitmap;
-                currentIndex += 1;
+                currentIndex = nextIndex();
                 bitmapResultArray[currentIndex] = bitmap;
                 stopWatch.Stop();
                 lblTime.Text = stopWatch.ElapsedMilliseconds.ToString() + "毫秒";
@@ -1028,7 +1042,7 @@ namespace Demo
             bitmapResult.Save("bit.bmp");
             stopWatch.Stop();
             picShow.Image = bitmapResult;
-            currentIndex += 1;
+            currentIndex = nextIndex();
             bitmapResultArray[currentIndex] = bitmapResult;
             lblTime.Text = stopWatch.ElapsedMilliseconds.ToString() + "毫秒";
             isFinishBackgroup = true;
@@ -1059,7 +1073,7 @@ namespace Demo
                 bitSource = bitmapResultArray[currentIndex];
                 Bitmap bitmap = pictureAdjust(bitSource, 1);
                 picShow.Image = bitmap;
-                currentIndex += 1;
+                currentIndex = nextIndex();
                 bitmapResultArray[currentIndex] = bitmap;
                 stopWatch.Stop();
                 lblTime.Text = stopWatch.ElapsedMilliseconds.ToString() + "毫秒";
@@ -1189,7 +1203,7 @@ namespace Demo
                         bitResult.UnlockBits(bitResultData);
                         bitmapRegion.UnlockBits(bitmapRegionData);
 
-                        currentIndex += 1;
+                        currentIndex = nextIndex();
                         bitmapResultArray[currentIndex] = bitResult;
                         picShow.Image = bitResult;
                     }
@@ -1198,7 +1212,7 @@ namespace Demo
                 {
                     Bitmap bitmap = pictureAdjust(bitSource, 3);
                     picShow.Image = bitmap;
-                    currentIndex += 1;
+                    currentIndex = nextIndex();
                     bitmapResultArray[currentIndex] = bitmap;
                 }
                 stopWatch.Stop();

@@ -181,6 +181,13 @@ namespace Demo.Tests
                 undo.PerformClick();
                 Assert.Equal(0, History(form));
                 Assert.Same(Get<Bitmap[]>(form, "bitmapResultArray")[0], Shown(form));
+
+                // A full history drops its oldest edit and keeps the original in slot 0.
+                Bitmap original = Shown(form);
+                for (int i = 0; i < 1000; i++)
+                    Get<Button>(form, "btnRuiHua").PerformClick();
+                Assert.Equal(999, History(form));
+                Assert.Same(original, Get<Bitmap[]>(form, "bitmapResultArray")[0]);
             }
         }
 
