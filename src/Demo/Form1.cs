@@ -123,6 +123,10 @@ namespace Demo
         /// </summary>
         private void reloadPicture(string fileName)
         {
+            // ShowPicture only updates the preview. It comes first, so a file that cannot be loaded
+            // stops the reload before the history is released. The bitmap that later edits work
+            // on is loaded separately below.
+            ShowPicture(fileName);
             for (int index = 0, size = bitmapResultArray.Length; index < size; index++)
             {
                 Bitmap bit = bitmapResultArray[index];
@@ -136,9 +140,6 @@ namespace Demo
             // afterwards.
             currentIndex = 0;
             reloadStatus(0);
-            // ShowPicture only updates the preview. The bitmap that later edits work on is loaded
-            // separately on the next line.
-            ShowPicture(fileName);
             if (bitSource != null)
             {
                 bitSource.Dispose();
@@ -1057,7 +1058,14 @@ namespace Demo
 
         private void btnReloadPicture_Click(object sender, EventArgs e)
         {
-            reloadPicture(txtFile.Text);
+            try
+            {
+                reloadPicture(txtFile.Text);
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("载入图片失败", "消息", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         /// <summary>

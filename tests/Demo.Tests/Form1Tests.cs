@@ -29,6 +29,13 @@ namespace Demo.Tests
                 Assert.Equal(0, History(form));
                 Assert.Equal(new Size(120, 150), Shown(form).Size);
                 Near(Skin, Shown(form).GetPixel(60, 50));
+
+                // A name that cannot be loaded leaves the history as it was.
+                Get<Button>(form, "btnRuiHua").PerformClick();
+                Get<TextBox>(form, "txtFile").Text = "missing.jpg";
+                Assert.Equal("载入图片失败", Answer(() => Get<Button>(form, "btnReloadPicture").PerformClick()));
+                Assert.Equal(1, History(form));
+                Get<Bitmap[]>(form, "bitmapResultArray")[0].GetPixel(60, 50);
             }
         }
 

@@ -97,6 +97,32 @@ namespace Demo.Tests
             return path;
         }
 
+        /// <summary>
+        /// Runs action, closes the message box that it shows and returns the box's text.
+        /// </summary>
+        public static string Answer(Action action)
+        {
+            string text = null;
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form box in Application.OpenForms)
+                    {
+                        if (box.GetType().Name == "MessageBoxForm")
+                        {
+                            text = Get<string>(box, "msgbox_text");
+                            box.Close();
+                            return;
+                        }
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return text;
+        }
+
         public static Bitmap Shown(Form1 form)
         {
             return (Bitmap)Get<PictureBox>(form, "picShow").Image;
