@@ -1078,7 +1078,8 @@ namespace Demo
             {
                 stopWatch.Reset();
                 stopWatch.Start();
-                bitSource = bitmapResultArray[currentIndex];
+                // Starts from bitSource, as the other sliders do, so the result follows the
+                // handles' values instead of stacking on the last levels result.
                 Bitmap bitmap = pictureAdjust(bitSource, 1);
                 picShow.Image = bitmap;
                 currentIndex = nextIndex();

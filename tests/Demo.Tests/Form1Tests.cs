@@ -62,9 +62,15 @@ namespace Demo.Tests
                 Color head = Shown(form).GetPixel(60, 52);
                 Assert.True(head.R + head.G + head.B > Skin.R + Skin.G + Skin.B + 30);
 
+                // A second drag applies the new value to the photo, not to the first result.
+                Line(level, MouseButtons.Left, level.Width * 3 / 4, 15, level.Width * 7 / 8, 15);
+                Assert.Equal(2, History(form));
+                Color lighter = Shown(form).GetPixel(60, 52);
+                Assert.True(lighter.R + lighter.G + lighter.B < head.R + head.G + head.B);
+
                 Get<CheckBox>(form, "chk").Checked = true;
                 Assert.Equal(255, level.RightValue);
-                Assert.Equal(1, History(form));
+                Assert.Equal(2, History(form));
             }
         }
 
