@@ -157,6 +157,7 @@ namespace Demo
             chkBorder.Checked = false;
             chkChangeBackgroudColor.Checked = false;
             isFinishBackgroup = false;
+            bitBackgroupSource = null;
         }
 
         /// <summary>
@@ -1401,9 +1402,9 @@ namespace Demo
             if (chkBorder.Checked)
             {
                 this.chkBorder.Text = "关闭手动操作";
-                // The restore brush tiles bitBackgroupSource. That bitmap is assigned only when
-                // portrait selection starts, so it must have been started at least once.
-                imageBrush = new TextureBrush(this.bitBackgroupSource);
+                // The restore brush tiles bitBackgroupSource, which portrait selection assigns, or
+                // the current state when no selection was started on this photo.
+                imageBrush = new TextureBrush(this.bitBackgroupSource ?? bitmapResultArray[currentIndex]);
                 rec = new Rectangle(0, 0, bitSource.Width, bitSource.Height);
                 // The brush size is reset to 3, but the cursor is rebuilt only if none exists yet.
                 this.currentSize = 3;

@@ -251,13 +251,21 @@ namespace Demo.Tests
         {
             using (Form1 form = StartWithPhoto())
             {
+                PictureBox picture = Get<PictureBox>(form, "picShow");
+                // Background painting before any portrait selection.
+                CheckBox manual = Get<CheckBox>(form, "chkBorder");
+                manual.Checked = true;
+                Mouse(picture, "Down", MouseButtons.Left, 60, 50);
+                Mouse(picture, "Up", MouseButtons.Left, 60, 50);
+                Near(Color.Red, Shown(form).GetPixel(60, 50));
+                manual.Checked = false;
+
                 Get<CheckBox>(form, "chkChangeBackgroudColor").Checked = true;
                 Get<Button>(form, "btnAutoReplaceBackgroud").PerformClick();
                 Assert.Equal(1, History(form));
                 Near(Color.Red, Get<Bitmap[]>(form, "bitmapResultArray")[1].GetPixel(5, 5));
                 Near(Skin, Get<Bitmap[]>(form, "bitmapResultArray")[1].GetPixel(60, 50));
 
-                PictureBox picture = Get<PictureBox>(form, "picShow");
                 Mouse(picture, "Down", MouseButtons.Left, 60, 50);
                 Mouse(picture, "Up", MouseButtons.Left, 60, 50);
                 Near(Color.Red, Shown(form).GetPixel(60, 50));
