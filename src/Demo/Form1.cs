@@ -240,6 +240,7 @@ namespace Demo
               bitmapData.Width,
               bitmapData.Height);
             }
+            bitmapResult.UnlockBits(bitmapResultData);
             bitmapSource.UnlockBits(bitmapData);
             stopWatch.Stop();
 
@@ -516,7 +517,8 @@ namespace Demo
             {
                 stopWatch.Reset();
                 stopWatch.Start();
-                if ((Control.ModifierKeys & Keys.Control) == Keys.Control)
+                // A Ctrl+click without a selection of this photo's size starts a new selection.
+                if ((Control.ModifierKeys & Keys.Control) == Keys.Control && bitmapRegion != null && bitmapRegion.Size == bitmapResultArray[currentIndex].Size)
                 {
                     bitSource = bitmapResultArray[currentIndex];
                     BitmapData bitmapData = getBitmapData(bitSource);
@@ -607,6 +609,7 @@ namespace Demo
                     bitResult.Height);
                 bitResult.UnlockBits(bitResutlData);
                 bitSource.UnlockBits(bitSoureData);
+                bitResutlData = bitSoureData = null;
 
                 currentIndex = nextIndex();
                 bitmapResultArray[currentIndex] = bitResult;
@@ -619,10 +622,12 @@ namespace Demo
             catch (Exception)
             {
                 MessageBox.Show("自动优化失败", "消息", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                // Unlocks the bitmaps after a failure, so the source can be locked again by later
-                // operations.
-                bitResult.UnlockBits(bitResutlData);
-                bitSource.UnlockBits(bitSoureData);
+                // Unlocks the bitmaps that are still locked after a failure, so the source can be
+                // locked again by later operations.
+                if (bitResutlData != null)
+                    bitResult.UnlockBits(bitResutlData);
+                if (bitSoureData != null)
+                    bitSource.UnlockBits(bitSoureData);
             }
         }
 
@@ -1161,7 +1166,7 @@ namespace Demo
         private void 导出效果图ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             SaveFileDialog dialog = new SaveFileDialog();
-            string startPath = "C:\\Users\\valritra\\Desktop\\";
+            string startPath = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory) + Path.DirectorySeparatorChar;
             if (!Directory.Exists(startPath))
                 Directory.CreateDirectory(startPath);
             dialog.InitialDirectory = startPath;
@@ -1702,7 +1707,7 @@ namespace Demo
         private void 导出效果图ToolStripMenuItem1_Click(object sender, EventArgs e)
         {
             SaveFileDialog dialog = new SaveFileDialog();
-            string startPath = "C:\\Users\\valritra\\Desktop\\";
+            string startPath = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory) + Path.DirectorySeparatorChar;
             if (!Directory.Exists(startPath))
                 Directory.CreateDirectory(startPath);
             dialog.InitialDirectory = startPath;
