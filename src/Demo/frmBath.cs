@@ -565,6 +565,12 @@ namespace Demo
                 return;
             }
 
+            if (_resultPath.Trim() == "" || _failPath.Trim() == "")
+            {
+                MessageBox.Show("输出目录或失败目录不能为空", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+
             if (!Directory.Exists(_resultPath))
             {
                 Directory.CreateDirectory(_resultPath);
@@ -592,9 +598,10 @@ namespace Demo
                 int p4 = filename.LastIndexOf('.');
                 string _filename = filename.Substring(p3 + 1, p4 - p3 - 1);
                 string _newName = _filename + "_效果图.jpg";
+                System.Drawing.Bitmap bit1 = null;
                 try
                 {
-                    System.Drawing.Bitmap bit1 = new Bitmap(filename);
+                    bit1 = new Bitmap(filename);
                     System.Drawing.Imaging.BitmapData bitData1 = getBitmapData(bit1);
 
                     if (chkColor.Checked)
@@ -644,6 +651,11 @@ namespace Demo
                         bitStart.UnlockBits(bitDataStart);
                         bitTrimap.UnlockBits(bitDataTriamp);
                         bitBlack.UnlockBits(bitDataBlack);
+                        bmpB.Dispose();
+                        bitStart.Dispose();
+                        bitTrimap.Dispose();
+                        bitBlack.Dispose();
+                        g.Dispose();
                     }
 
                     // bit1 must be unlocked before Save, because GDI+ will not encode a bitmap
@@ -709,6 +721,14 @@ namespace Demo
                     _newName = _failPath + @"\" + Path.GetFileName(_newName);
                     File.Copy(filename, _newName, true);
                     countFail++;
+                }
+                finally
+                {
+                    // Releases the photo's file and memory before the next one is loaded.
+                    if (bit1 != null)
+                    {
+                        bit1.Dispose();
+                    }
                 }
             }
 

@@ -37,6 +37,8 @@ namespace Demo.Tests
             {
                 Get<TextBox>(batch, "txtOriginalPath").Text = folder;
                 Get<TextBox>(batch, "txtResultPath").Text = Path.Combine(folder, "result");
+                Assert.Equal("输出目录或失败目录不能为空", Answer(() => Get<Button>(batch, "btnBathHandle").PerformClick()));
+                Assert.False(Directory.Exists(Path.Combine(folder, "result")));
                 Get<TextBox>(batch, "txtFailPath").Text = Path.Combine(folder, "fail");
                 Get<ComboBox>(batch, "cmbSize").Text = "不限";
                 Get<CheckBox>(batch, "chkColor").Checked = true;
