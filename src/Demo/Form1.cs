@@ -282,17 +282,16 @@ namespace Demo
 
         /// <summary>
         /// Shows the image through a copy in memory. The preview image then does not depend on the
-        /// file stream that Image.FromFile holds open.
+        /// file stream that Image.FromFile holds open. The memory stream stays open, as the image
+        /// reads from it for as long as it lives.
         /// </summary>
         private void ShowPicture(string fileName)
         {
             using (Image image = Image.FromFile(fileName))
             {
-                using (MemoryStream ms = new MemoryStream())
-                {
-                    image.Save(ms, image.RawFormat);
-                    picShow.Image = Image.FromStream(ms);
-                }
+                MemoryStream ms = new MemoryStream();
+                image.Save(ms, image.RawFormat);
+                picShow.Image = Image.FromStream(ms);
             }
         }
 
@@ -964,7 +963,11 @@ namespace Demo
         /// </summary>
         private void selectBackgroup(string fileName)
         {
+            // The previous image is released, so its file is no longer held open.
+            Image old = btnSelectBackgroupImage.BackgroundImage;
             btnSelectBackgroupImage.BackgroundImage = Image.FromFile(fileName);
+            if (old != null)
+                old.Dispose();
         }
 
         /// <summary>
@@ -1195,7 +1198,7 @@ namespace Demo
 
                 if (chk.Checked)
                 {
-                    if (numLight.Value != 0 || numRed.Value != 0 || numGreen.Value != 0 || numBlue.Value != 0)
+                    if (numLight.Value != 0)
                     {
                         BitmapData bitmapSourceData = getBitmapData(bitSource);
                         Bitmap bitResult = new Bitmap(bitSource.Width, bitSource.Height, bitSource.PixelFormat);
@@ -1512,6 +1515,7 @@ namespace Demo
                     gph.DrawImage(bitTemp, rec, rec, GraphicsUnit.Pixel);
 
                     gph.DrawLine(tempPen, startPoint, e.Location);
+                    gph.Dispose();
                     picShow.Image = bitmap;
 
                 }

@@ -804,7 +804,13 @@ namespace Demo
         {
             // The image stored on the button is the background source that the batch run draws
             // from.
+            // The previous image is released, so its file is no longer held open.
+            Image old = btnSelectBackgroud.BackgroundImage;
             btnSelectBackgroud.BackgroundImage = Image.FromFile(fileName);
+            if (old != null)
+            {
+                old.Dispose();
+            }
         }
 
         /// <summary>
