@@ -166,7 +166,7 @@ namespace Demo
         /// </summary>
         private void reloadStatus(int mode)
         {
-            int tempCurrexntIndex = currentIndex;
+            int tempCurrentIndex = currentIndex;
             // While this is -1, level1_RightValueChanged skips its work, so resetting the level
             // control here does not push extra history entries.
             currentIndex = -1;
@@ -198,7 +198,7 @@ namespace Demo
                 level1.LeftValue = 0;
             }
 
-            currentIndex = tempCurrexntIndex;
+            currentIndex = tempCurrentIndex;
         }
 
         /// <summary>
@@ -585,30 +585,30 @@ namespace Demo
         /// </summary>
         private void button1_Click(object sender, EventArgs e)
         {
-            BitmapData bitSoureData = null;
+            BitmapData bitSourceData = null;
             Bitmap bitResult = null;
-            BitmapData bitResutlData = null;
+            BitmapData bitResultData = null;
             try
             {
                 stopWatch.Reset();
                 stopWatch.Start();
                 bitSource = bitmapResultArray[currentIndex];
-                bitSoureData = getBitmapData(bitSource);
+                bitSourceData = getBitmapData(bitSource);
                 bitResult = new Bitmap(bitSource.Width, bitSource.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
                 // libgdiplus gives a new bitmap 0 dpi, which SetResolution refuses.
                 if (bitSource.HorizontalResolution > 0)
                     bitResult.SetResolution(bitSource.HorizontalResolution, bitSource.VerticalResolution);
-                bitResutlData = getBitmapData(bitResult);
+                bitResultData = getBitmapData(bitResult);
                 ActivePhoto.AutoColorBalance((int)numRed1.Value,
                     (int)numGreen1.Value,
                     (int)numBlue1.Value,
-                    bitSoureData.Scan0,
-                    bitResutlData.Scan0,
+                    bitSourceData.Scan0,
+                    bitResultData.Scan0,
                     bitResult.Width,
                     bitResult.Height);
-                bitResult.UnlockBits(bitResutlData);
-                bitSource.UnlockBits(bitSoureData);
-                bitResutlData = bitSoureData = null;
+                bitResult.UnlockBits(bitResultData);
+                bitSource.UnlockBits(bitSourceData);
+                bitResultData = bitSourceData = null;
 
                 currentIndex = nextIndex();
                 bitmapResultArray[currentIndex] = bitResult;
@@ -623,10 +623,10 @@ namespace Demo
                 MessageBox.Show("自动优化失败", "消息", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 // Unlocks the bitmaps that are still locked after a failure, so the source can be
                 // locked again by later operations.
-                if (bitResutlData != null)
-                    bitResult.UnlockBits(bitResutlData);
-                if (bitSoureData != null)
-                    bitSource.UnlockBits(bitSoureData);
+                if (bitResultData != null)
+                    bitResult.UnlockBits(bitResultData);
+                if (bitSourceData != null)
+                    bitSource.UnlockBits(bitSourceData);
             }
         }
 
@@ -1266,7 +1266,7 @@ namespace Demo
                 // The unedited current state is kept for the right-button brush, which restores
                 // the original pixels.
                 bitBackgroupSource = bitSource;
-                BitmapData bitSoureData = getBitmapData(bitSource);
+                BitmapData bitSourceData = getBitmapData(bitSource);
 
                 bitTemp = new Bitmap(bitSource.Width, bitSource.Height, bitSource.PixelFormat);
                 // libgdiplus gives a new bitmap 0 dpi, which SetResolution refuses.
@@ -1305,7 +1305,7 @@ namespace Demo
                 {
                     // Builds the initial trimap and preview (bitTemp) from the source, with empty
                     // stroke masks.
-                    ActivePhoto.BuildTrimapPhoto(bitSoureData.Scan0, bitTempData.Scan0, trimapData.Scan0,
+                    ActivePhoto.BuildTrimapPhoto(bitSourceData.Scan0, bitTempData.Scan0, trimapData.Scan0,
                     activeFowordData.Scan0, activeBackwordData.Scan0,
                     bitTemp.Width, bitTemp.Height);
                 }
@@ -1316,7 +1316,7 @@ namespace Demo
                 }
                 finally
                 {
-                    bitSource.UnlockBits(bitSoureData);
+                    bitSource.UnlockBits(bitSourceData);
                     bitTemp.UnlockBits(bitTempData);
                     trimap.UnlockBits(trimapData);
                     bitActiveFowordGroud.UnlockBits(activeFowordData);
@@ -1557,7 +1557,7 @@ namespace Demo
                     trimap.Save("trimap.bmp", System.Drawing.Imaging.ImageFormat.Bmp);
                     bitActiveFowordGroud.Save("foword.bmp", System.Drawing.Imaging.ImageFormat.Bmp);
                     bitActiveBackGroud.Save("backword.bmp", System.Drawing.Imaging.ImageFormat.Bmp);
-                    BitmapData bitSoureData = getBitmapData(bitSource);
+                    BitmapData bitSourceData = getBitmapData(bitSource);
                     BitmapData bitTempData = getBitmapData(bitTemp);
                     BitmapData trimapData = getBitmapData(trimap);
 
@@ -1582,7 +1582,7 @@ namespace Demo
                         {
                             this.buildTrimapPhotoMode = 0;
                         }
-                        ActivePhoto.BuildTrimapPhoto(bitSoureData.Scan0, bitTempData.Scan0, trimapData.Scan0,
+                        ActivePhoto.BuildTrimapPhoto(bitSourceData.Scan0, bitTempData.Scan0, trimapData.Scan0,
                        forward, backward,
                        bitTemp.Width, bitTemp.Height);
                     }
@@ -1593,7 +1593,7 @@ namespace Demo
                     }
                     finally
                     {
-                        bitSource.UnlockBits(bitSoureData);
+                        bitSource.UnlockBits(bitSourceData);
                         bitTemp.UnlockBits(bitTempData);
                         trimap.UnlockBits(trimapData);
                         bitActiveFowordGroud.UnlockBits(activeFowordData);

@@ -623,7 +623,7 @@ namespace Demo
                         // libgdiplus reads a JPEG without a resolution as 0 dpi, which SetResolution refuses.
                         if (bit1.HorizontalResolution > 0)
                             bitTrimap.SetResolution(bit1.HorizontalResolution, bit1.VerticalResolution);
-                        System.Drawing.Imaging.BitmapData bitDataTriamp = getBitmapData(bitTrimap);
+                        System.Drawing.Imaging.BitmapData bitDataTrimap = getBitmapData(bitTrimap);
                         System.Drawing.Bitmap bitStart = new Bitmap(bit1.Width, bit1.Height, bit1.PixelFormat);
                         if (bit1.HorizontalResolution > 0)
                             bitStart.SetResolution(bit1.HorizontalResolution, bit1.VerticalResolution);
@@ -635,7 +635,7 @@ namespace Demo
                         // The trimap and start buffers are filled from the photo, and the two zero
                         // pointers are passed for the remaining buffers. All of these bitmaps use
                         // the photo's size and pixel format so the buffer layouts match.
-                        ActivePhoto.BuildTrimapPhoto(bitData1.Scan0, bitDataTriamp.Scan0, bitDataStart.Scan0, System.IntPtr.Zero, System.IntPtr.Zero, bitTrimap.Width, bitTrimap.Height);
+                        ActivePhoto.BuildTrimapPhoto(bitData1.Scan0, bitDataTrimap.Scan0, bitDataStart.Scan0, System.IntPtr.Zero, System.IntPtr.Zero, bitTrimap.Width, bitTrimap.Height);
                         System.Drawing.Bitmap bmpB = new Bitmap(bit1.Width, bit1.Height, bit1.PixelFormat);
                         if (bit1.HorizontalResolution > 0)
                             bmpB.SetResolution(bit1.HorizontalResolution, bit1.VerticalResolution);
@@ -649,7 +649,7 @@ namespace Demo
                         ActivePhoto.ReplaceWithTrimapAndComplexBack(bitDataB.Scan0, bitDataStart.Scan0, bitData1.Scan0, bitData1.Scan0, bit1.Width, bit1.Height);
                         bmpB.UnlockBits(bitDataB);
                         bitStart.UnlockBits(bitDataStart);
-                        bitTrimap.UnlockBits(bitDataTriamp);
+                        bitTrimap.UnlockBits(bitDataTrimap);
                         bitBlack.UnlockBits(bitDataBlack);
                         bmpB.Dispose();
                         bitStart.Dispose();
