@@ -553,7 +553,7 @@ namespace Demo
             this.srbSaturability.Size = new System.Drawing.Size(192, 17);
             this.srbSaturability.TabIndex = 14;
             this.srbSaturability.Scroll += new System.Windows.Forms.ScrollEventHandler(this.srbSaturability_Scroll);
-            this.srbSaturability.ValueChanged += new System.EventHandler(this.hScrollBar1_ValueChanged);
+            this.srbSaturability.ValueChanged += new System.EventHandler(this.srbSaturability_ValueChanged);
             this.srbSaturability.MouseCaptureChanged += new System.EventHandler(this.srbSaturability_MouseCaptureChanged);
             // 
             // label9
@@ -744,7 +744,7 @@ namespace Demo
             this.rdHand.TabIndex = 0;
             this.rdHand.Text = "手动";
             this.rdHand.UseVisualStyleBackColor = true;
-            this.rdHand.CheckedChanged += new System.EventHandler(this.radioButton1_CheckedChanged);
+            this.rdHand.CheckedChanged += new System.EventHandler(this.rdHand_CheckedChanged);
             // 
             // rdAuto
             // 
@@ -757,7 +757,7 @@ namespace Demo
             this.rdAuto.TabStop = true;
             this.rdAuto.Text = "自动";
             this.rdAuto.UseVisualStyleBackColor = true;
-            this.rdAuto.CheckedChanged += new System.EventHandler(this.rd1_CheckedChanged);
+            this.rdAuto.CheckedChanged += new System.EventHandler(this.rdAuto_CheckedChanged);
             // 
             // panel1
             // 

@@ -814,7 +814,7 @@ namespace Demo
         /// Mirrors the slider into its numeric box and marks a pending change. The capture-change
         /// handler then applies it once when the mouse is released.
         /// </summary>
-        private void hScrollBar1_ValueChanged(object sender, EventArgs e)
+        private void srbSaturability_ValueChanged(object sender, EventArgs e)
         {
             this.numSaturability.Value = srbSaturability.Value;
             isCatching = true;
@@ -1607,7 +1607,7 @@ namespace Demo
             }
         }
 
-        private void rd1_CheckedChanged(object sender, EventArgs e)
+        private void rdAuto_CheckedChanged(object sender, EventArgs e)
         {
             if (this.rdAuto.Checked)
             {
@@ -1615,7 +1615,7 @@ namespace Demo
             }
         }
 
-        private void radioButton1_CheckedChanged(object sender, EventArgs e)
+        private void rdHand_CheckedChanged(object sender, EventArgs e)
         {
             if (this.rdHand.Checked)
             {

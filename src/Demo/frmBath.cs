@@ -375,7 +375,7 @@ namespace Demo
             this.btnOpenOriginal.TabIndex = 0;
             this.btnOpenOriginal.Text = "打开";
             this.btnOpenOriginal.UseVisualStyleBackColor = true;
-            this.btnOpenOriginal.Click += new System.EventHandler(this.button1_Click);
+            this.btnOpenOriginal.Click += new System.EventHandler(this.btnOpenOriginal_Click);
             // 
             // btnOpenResult
             // 
@@ -854,7 +854,7 @@ namespace Demo
             selectBackgroup(Path.Combine("背景颜色", "蓝色.jpg"));
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnOpenOriginal_Click(object sender, EventArgs e)
         {
             // Explorer is started with the text box contents as its argument, opening that folder.
             System.Diagnostics.Process.Start("Explorer.exe", txtOriginalPath.Text);
