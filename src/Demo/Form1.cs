@@ -303,8 +303,7 @@ namespace Demo
         /// </summary>
         private BitmapData getBitmapData(Bitmap bit)
         {
-            BitmapData data = bit.LockBits(new Rectangle(0, 0, bit.Width, bit.Height), ImageLockMode.ReadWrite, bit.PixelFormat);
-            return data;
+            return bit.LockBits(new Rectangle(0, 0, bit.Width, bit.Height), ImageLockMode.ReadWrite, bit.PixelFormat);
         }
 
         /// <summary>
@@ -1161,7 +1160,6 @@ namespace Demo
             if (dialog.ShowDialog() == DialogResult.OK)
             {
                 Bitmap bitmap = bitmapResultArray[0];
-                string format = Convert.ToString(System.Drawing.Imaging.ImageFormat.Bmp);
                 bitmap.Save(dialog.FileName, System.Drawing.Imaging.ImageFormat.Jpeg);
             }
         }
@@ -1561,13 +1559,9 @@ namespace Demo
                     BitmapData bitTempData = getBitmapData(bitTemp);
                     BitmapData trimapData = getBitmapData(trimap);
 
-                    IntPtr forward;
-                    IntPtr backward;
                     BitmapData activeFowordData = getBitmapData(bitActiveFowordGroud);
                     BitmapData activeBackwordData = getBitmapData(bitActiveBackGroud);
 
-                    forward = activeFowordData.Scan0;
-                    backward = activeBackwordData.Scan0;
                     // The time taken by setup and file writes before the trimap build, shown as
                     // the first number of the timing.
                     long cost = stopWatch.ElapsedMilliseconds;
@@ -1583,7 +1577,7 @@ namespace Demo
                             this.buildTrimapPhotoMode = 0;
                         }
                         ActivePhoto.BuildTrimapPhoto(bitSourceData.Scan0, bitTempData.Scan0, trimapData.Scan0,
-                       forward, backward,
+                       activeFowordData.Scan0, activeBackwordData.Scan0,
                        bitTemp.Width, bitTemp.Height);
                     }
                     catch (Exception)
@@ -1669,9 +1663,7 @@ namespace Demo
             if (dialog.ShowDialog() == DialogResult.OK)
             {
                 Bitmap bitmap = bitmapResultArray[0];
-                string format = Convert.ToString(System.Drawing.Imaging.ImageFormat.Bmp);
                 bitmap.Save(dialog.FileName, System.Drawing.Imaging.ImageFormat.Jpeg);
-                string format2 = Convert.ToString(System.Drawing.Imaging.ImageFormat.Jpeg);
             }
         }
 

@@ -666,7 +666,7 @@ namespace Demo
                     _newName = _resultPath + @"\" + _newName;
                     EncoderParameters eps = new EncoderParameters(1);
                     int currentQuality = 96;
-                    EncoderParameter eParam1 = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, (long)currentQuality);
+                    EncoderParameter eParam1 = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, currentQuality);
                     eps.Param[0] = eParam1;
 
                     MemoryStream ms = new MemoryStream();
@@ -682,7 +682,7 @@ namespace Demo
                     while (imgLength > _maxSize)
                     {
                         currentQuality = currentQuality - 1;
-                        eps.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, (long)currentQuality);
+                        eps.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, currentQuality);
                         ms.Dispose();
                         ms = new MemoryStream();
                         bit1.Save(ms, ici, eps);
@@ -696,7 +696,7 @@ namespace Demo
                     {
                         ms.GetBuffer();
                         currentQuality = currentQuality + 1;
-                        eps.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, (long)currentQuality);
+                        eps.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, currentQuality);
                         ms.Dispose();
                         ms = new MemoryStream();
                         bit1.Save(ms, ici, eps);
@@ -775,8 +775,7 @@ namespace Demo
         {
             // The lock uses the bitmap's own pixel format and ReadWrite mode, because the library
             // both reads and writes these buffers. Every call must be matched by an UnlockBits.
-            System.Drawing.Imaging.BitmapData b = bit.LockBits(new Rectangle(0, 0, bit.Width, bit.Height), System.Drawing.Imaging.ImageLockMode.ReadWrite, bit.PixelFormat);
-            return b;
+            return bit.LockBits(new Rectangle(0, 0, bit.Width, bit.Height), System.Drawing.Imaging.ImageLockMode.ReadWrite, bit.PixelFormat);
         }
 
         /// <summary>

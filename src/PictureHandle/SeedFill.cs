@@ -81,7 +81,7 @@ namespace PictureHandle
                     {
                         int pixeloffset = y * _stride + x * bytesPerPixel;
 
-                        byte* addronpicture = (byte*)(void*)((IntPtr)_scan0 + pixeloffset);
+                        byte* addronpicture = (byte*)(void*)(_scan0 + pixeloffset);
 
 
                         // Memory order is B, G, R, so byte 0 is compared with blue.
